@@ -1,0 +1,46 @@
+using UnityEngine;
+using System;
+using UnityEngine.UI;
+
+
+public class VehicleSettings : MonoBehaviour
+{
+	#region VARIABLES
+	SoundController soundController;
+	#endregion
+
+	#region Initialization
+	void Start()
+	{
+		soundController = FindObjectOfType<SoundController>();
+	}
+	#endregion
+
+	#region Events
+
+	public void ControlSelection(string val)
+	{
+		if (soundController != null)
+		{
+			soundController.ButtonSoundPlay();
+		}
+
+		// Any value other than "tilt" selects button controls.
+		if (val == "tilt")
+		{
+			Constants.SetVehicleControl("tilt");
+		}
+		else
+		{
+			Constants.SetVehicleControl("buttons");
+		}	
+		gameObject.SetActive(false);
+	}
+
+	#endregion
+}
+
+[Serializable]
+public class Behave
+{
+}
