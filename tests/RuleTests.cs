@@ -1,0 +1,50 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// The rules the jobs rest on, through the game's own scripts.
+public class RuleTests
+{
+    public RuleTests() { Engine.Reset(); }
+
+    [Fact]
+    public void XPLevelHandlerLevelsUpFromSavedXPAndPaysFromLevelTwo()
+    {
+        var go = new GameObject("XP");
+        var handler = go.AddComponent<XPLevelHandler>();
+        handler.levelText = go.AddComponent<Text>();
+        handler.xpText = go.AddComponent<Image>();
+        PlayerPrefs.SetInt(Constants.levelPref, 1);
+        PlayerPrefs.SetInt(Constants.xpPref, 224);   // level 1 needs 1 * 124 + 100
+        Engine.Frame();
+
+        Assert.Equal("LVL 2", handler.levelText.text);
+        Assert.Equal(100, PlayerPrefs.GetInt(Constants.cashPref));
+        Assert.Equal(0, handler.xpText.fillAmount);
+
+        PlayerPrefs.SetInt(Constants.levelPref, 0);  // level 0 to 1 pays nothing
+        handler.SetLevel();
+        Assert.Equal("LVL 1", handler.levelText.text);
+        Assert.Equal(100, PlayerPrefs.GetInt(Constants.cashPref));
+    }
+
+    [Theory]
+    [InlineData(1, 3, 3, 4, "")]      // winning the highest unlocked level unlocks the next
+    [InlineData(1, 2, 3, 3, "")]      // winning an earlier level changes nothing
+    [InlineData(1, 15, 15, 15, "true")] // the last night level flags the mode complete
+    [InlineData(2, 10, 10, 10, "true")] // the last snow level too
+    [InlineData(2, 9, 9, 10, "")]
+    public void WinningALevelUnlocksTheNextOnlyFromTheTop(int mode, int level, int unlocked, int expected, string complete)
+    {
+        Constants.SelectedMissionMode = mode;
+        Constants.SelectedLevel = level;
+        PlayerPrefs.SetInt("MissionMode_" + mode, unlocked);
+
+        LevelSelection.SetTotalUnlockLevels();
+
+        Assert.Equal(expected, LevelSelection.GetTotalUnlockLevels());
+        Assert.Equal(complete, PlayerPrefs.GetString("MissionComplete_" + mode));
+    }
+}
