@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -8,27 +7,6 @@ using Xunit;
 public class RuleTests
 {
     public RuleTests() { Engine.Reset(); }
-
-    [Fact]
-    public void XPLevelHandlerLevelsUpFromSavedXPAndPaysFromLevelTwo()
-    {
-        var go = new GameObject("XP");
-        var handler = go.AddComponent<XPLevelHandler>();
-        handler.levelText = go.AddComponent<Text>();
-        handler.xpText = go.AddComponent<Image>();
-        PlayerPrefs.SetInt(Constants.levelPref, 1);
-        PlayerPrefs.SetInt(Constants.xpPref, 224);   // level 1 needs 1 * 124 + 100
-        Engine.Frame();
-
-        Assert.Equal("LVL 2", handler.levelText.text);
-        Assert.Equal(100, PlayerPrefs.GetInt(Constants.cashPref));
-        Assert.Equal(0, handler.xpText.fillAmount);
-
-        PlayerPrefs.SetInt(Constants.levelPref, 0);  // level 0 to 1 pays nothing
-        handler.SetLevel();
-        Assert.Equal("LVL 1", handler.levelText.text);
-        Assert.Equal(100, PlayerPrefs.GetInt(Constants.cashPref));
-    }
 
     [Theory]
     [InlineData(1, 3, 3, 4, "")]      // winning the highest unlocked level unlocks the next

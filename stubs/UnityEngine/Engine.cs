@@ -431,6 +431,7 @@ namespace UnityEngine
                 {
                     object value = f.GetValue(target);
                     if (value is Object o && map.TryGetValue(o, out Object mapped)) f.SetValue(target, mapped);
+                    else if (value is Events.UnityEvent unityEvent) f.SetValue(target, Remap(unityEvent, map));
                     else if (value is Array array)
                     {
                         var copy = (Array)array.Clone();
@@ -439,6 +440,18 @@ namespace UnityEngine
                         f.SetValue(target, copy);
                     }
                 }
+        }
+
+        static Events.UnityEvent Remap(Events.UnityEvent e, Dictionary<Object, Object> map)
+        {
+            var copy = new Events.UnityEvent();
+            foreach (var call in e.calls)
+            {
+                Delegate d = call.Key;
+                if (d.Target is Object o && map.TryGetValue(o, out Object mapped)) d = Delegate.CreateDelegate(d.GetType(), mapped, d.Method);
+                copy.calls.Add(new KeyValuePair<Delegate, object>(d, call.Value));
+            }
+            return copy;
         }
 
         // Every pair of enabled colliders on active objects, one of them a trigger: Enter when

@@ -5,11 +5,19 @@ using System.Collections.Generic;
 
 namespace UnityEngine.Events
 {
+    // Listeners bound to a component's method (a method group, with the argument the inspector
+    // would set) follow the copy when the object is instantiated.
     public class UnityEvent
     {
-        readonly List<Action> listeners = new List<Action>();
-        public void AddListener(Action call) { listeners.Add(call); }
-        public void Invoke() { foreach (Action call in listeners.ToArray()) call(); }
+        internal List<KeyValuePair<Delegate, object>> calls = new List<KeyValuePair<Delegate, object>>();
+        public void AddListener(Action call) { calls.Add(new KeyValuePair<Delegate, object>(call, null)); }
+        public void AddListener<T>(Action<T> call, T argument) { calls.Add(new KeyValuePair<Delegate, object>(call, argument)); }
+
+        public void Invoke()
+        {
+            foreach (var call in calls.ToArray())
+                call.Key.DynamicInvoke(call.Key.Method.GetParameters().Length == 0 ? null : new[] { call.Value });
+        }
     }
 }
 

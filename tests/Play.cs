@@ -1,0 +1,36 @@
+using CnControls;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+// Plays the game through the host's scenes as a player would: start, tap, wait, read the screen.
+static class Play
+{
+    static Play() { Scenes.Register(); }
+
+    /// <summary>A first start: nothing saved, the splash tapped through to the main menu.</summary>
+    public static void Start()
+    {
+        Engine.Reset();
+        CnInputManager.SetAxis("Horizontal", 0);
+        CnInputManager.SetAxis("Vertical", 0);
+        Relaunch();
+    }
+
+    /// <summary>Starts the game again with what was saved.</summary>
+    public static void Relaunch()
+    {
+        Engine.LoadScene("Splash");
+        Engine.Frame();
+        Click("Tap");
+    }
+
+    public static void Click(string name) { Assert.True(Engine.Click(name), "no button " + name); }
+    public static string Scene { get { return SceneManager.GetActiveScene().name; } }
+    public static bool Shown(string name) { return Engine.Find(name) != null; }
+    public static string Text(string name) { return Engine.Find(name).GetComponent<Text>().text; }
+    public static bool Enabled(string name) { return Engine.Find(name).GetComponent<Button>().interactable; }
+    public static string Sprite(string name) { return Engine.Find(name).GetComponent<Image>().sprite.name; }
+    public static T Get<T>(string name) where T : Component { return Engine.Find(name).GetComponent<T>(); }
+}
