@@ -68,6 +68,7 @@ public class ControlRoomMain : MonoBehaviour {
 			Screens [index].MeshR.sharedMaterials = mats;
 
 			string message = Screens [index].Comands [Random.Range (0, Screens [index].Comands.Length)];
+			StartCoroutine (typingMessage (message, Screens [index].TextM));
 
 		}
 

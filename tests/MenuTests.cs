@@ -286,4 +286,12 @@ public class MenuTests : IDisposable
     }
 
     static float Turned(float from, float to) { return Math.Abs((to - from + 540) % 360 - 180); }
+
+    [Fact]
+    public void ControlRoomScreenTypesOneOfItsCommands()
+    {
+        Engine.Wait(4);
+        string typed = Engine.Find("ScreenText2").GetComponent<TextMesh>().text;
+        Assert.Contains(typed, new[] { "scan sector 2", "track target", "lock doors" });
+    }
 }
