@@ -1,3 +1,4 @@
+using System;
 using CnControls;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -33,4 +34,40 @@ static class Play
     public static bool Enabled(string name) { return Engine.Find(name).GetComponent<Button>().interactable; }
     public static string Sprite(string name) { return Engine.Find(name).GetComponent<Image>().sprite.name; }
     public static T Get<T>(string name) where T : Component { return Engine.Find(name).GetComponent<T>(); }
+
+    /// <summary>Plays from the menu into a mission, with saved progress up to that level, and
+    /// starts its clock (the showroom has none).</summary>
+    public static void Mission(int mode, int level)
+    {
+        PlayerPrefs.SetInt("MissionMode_" + mode, level);
+        Click("Play");
+        Click(mode == 1 ? "NightMissions" : "SnowMissions");
+        Click("Level" + level);
+        Click("PlayLevel");
+        Click("Continue");
+        Until(() => Shown("Continue"));
+        Click("Continue");
+        Until(() => Scene != "MainMenu");
+        Engine.Frame();
+        if (mode == 1 || level > 1)
+        {
+            Until(() => Shown("OK"));
+            Click("OK");
+        }
+    }
+
+    /// <summary>Runs frames until the condition holds, for at most the given game time.</summary>
+    public static void Until(Func<bool> condition, float seconds = 30)
+    {
+        for (int frames = (int)(seconds / Engine.Step); !condition() && frames > 0; frames--) Engine.Frame();
+        Assert.True(condition(), "still waiting after " + seconds + " s");
+    }
+
+    public static void Move(float horizontal, float vertical)
+    {
+        CnInputManager.SetAxis("Horizontal", horizontal);
+        CnInputManager.SetAxis("Vertical", vertical);
+    }
+
+    public static Vector3 Position(string name) { return Engine.Find(name).transform.position; }
 }
