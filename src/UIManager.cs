@@ -228,9 +228,9 @@ public class UIManager : MonoBehaviour
             soundController.LevelCompleteSound();
         }
         Constants.AddCash(50);
-        // Takes the XP reward by SelectedLevel, so levelXpReward needs an entry for every
-        // selectable level.
-        Constants.AddXP(LevelManager.Instance.levelXpReward[Constants.SelectedLevel]);
+        // SelectedLevel is 1-based, so the XP reward is read at SelectedLevel - 1, like every
+        // other per-level array.
+        Constants.AddXP(LevelManager.Instance.levelXpReward[Constants.SelectedLevel - 1]);
 
         if (AdsManager.Instance)
         {

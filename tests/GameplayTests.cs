@@ -142,6 +142,19 @@ public class GameplayTests : IDisposable
     }
 
     [Fact]
+    public void LastNightLevelPaysItsOwnXP()
+    {
+        Mission(1, 15);
+        Move(0, 1);
+        Until(() => Shown("PickUp"));
+        Move(0, 0);
+        Click("PickUp");
+        Until(() => Shown("LevelCompletePanel"), 3);
+        Assert.Equal(Get<LevelManager>("LevelManager").levelXpReward[14], PlayerPrefs.GetInt("XP"));
+        Assert.Equal(50, PlayerPrefs.GetInt("Cash"));
+    }
+
+    [Fact]
     public void SnowDropPointPromptsWithoutLootThenTakesTheStolenItem()
     {
         Mission(2, 2);
