@@ -145,6 +145,19 @@ public class MenuTests : IDisposable
     }
 
     [Fact]
+    public void DailyBonusCycleStartsOverAfterTheSeventhDay()
+    {
+        PlayerPrefs.SetInt("HasLogin", 0);
+        PlayerPrefs.SetInt("CurrentGiftCollected", 6);
+        PlayerPrefs.SetString("LoginDayTime", DateTime.Now.AddDays(-2).ToString());
+        Relaunch();
+        Engine.Wait(1);
+        Click("ClaimDay7");
+        Assert.Equal("500", Text("Cash"));
+        Assert.Equal(0, PlayerPrefs.GetInt("CurrentGiftCollected"));
+    }
+
+    [Fact]
     public void FreeCashCountsDownAndCarriesOverAClose()
     {
         Click("FreeCashButton");
@@ -163,6 +176,18 @@ public class MenuTests : IDisposable
         Assert.StartsWith("Collect In:\n00h 29m 4", Text("FreeCashTime"));
         Click("Collect");
         Assert.True(Shown("TimerRewardPanel_timer_running"));
+        Assert.Equal(100, Constants.GetTotalCash());
+    }
+
+    [Fact]
+    public void FreeCashCountdownThatRanOutWhileClosedCanBeCollected()
+    {
+        PlayerPrefs.SetFloat("RewardTimer", 600);
+        PlayerPrefs.SetString("LastGameTime", DateTime.Now.AddMinutes(-11).ToBinary().ToString());
+        Relaunch();
+        Click("FreeCashButton");
+        Assert.Equal("Collect!\n100 Cash", Text("FreeCashTime"));
+        Click("Collect");
         Assert.Equal(100, Constants.GetTotalCash());
     }
 

@@ -92,11 +92,7 @@ namespace UnityEngine
             }
         }
 
-        public Material material
-        {
-            get { return materials[0]; }
-            set { shared[0] = value; }
-        }
+        public Material material { set { shared[0] = value; } }
     }
 
     public class TextMesh : Component

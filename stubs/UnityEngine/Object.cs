@@ -24,7 +24,6 @@ namespace UnityEngine
         public static implicit operator bool(Object o) { return !IsNull(o); }
         public override bool Equals(object o) { return o is Object other ? this == other : o == null && destroyed; }
         public override int GetHashCode() { return base.GetHashCode(); }
-        public override string ToString() { return name; }
 
         internal Object ShallowCopy() { return (Object)MemberwiseClone(); }
 

@@ -9,7 +9,6 @@ namespace UnityEngine
     {
         public static float timeScale = 1;
         public static float deltaTime { get; internal set; }
-        public static float time { get { return (float)Engine.now; } }
     }
 
     public static class PlayerPrefs
@@ -35,8 +34,8 @@ namespace UnityEngine
         public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
     }
 
-    public enum KeyCode { None, A, N }
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum KeyCode { A, N }
+    public enum TouchPhase { Moved }
 
     public struct Touch
     {
