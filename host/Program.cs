@@ -47,11 +47,7 @@ public static class Program
                 Engine.Drag(Number(args[0]));
                 break;
             case "key":
-                if (Enum.TryParse(name, true, out KeyCode key))
-                {
-                    Engine.PressKey(key);
-                    Engine.Frame();
-                }
+                if (Enum.TryParse(name, true, out KeyCode key)) Engine.PressKey(key);
                 else Console.WriteLine("no key " + name);
                 break;
             case "wait":

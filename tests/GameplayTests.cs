@@ -364,13 +364,11 @@ public class GameplayTests : IDisposable
         Animator civilian = Animator("Civilian");
         Assert.True(civilian.GetBool("CanWalk"));
         Engine.PressKey(KeyCode.A);
-        Engine.Frame();
         Assert.True(civilian.GetBool("CanStand") && !civilian.GetBool("CanWalk"));
         Assert.Equal(1, civilian.GetFloat("Stand_ID"));
         Engine.Wait(1.1f);
         Assert.True(civilian.GetBool("CanRun"));
         Engine.PressKey(KeyCode.N);
-        Engine.Frame();
         Assert.True(civilian.GetBool("CanWalk") && !civilian.GetBool("CanRun"));
     }
 

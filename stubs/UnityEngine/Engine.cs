@@ -124,7 +124,11 @@ namespace UnityEngine
             return true;
         }
 
-        public static void PressKey(KeyCode key) { keysPressed.Add(key); }
+        public static void PressKey(KeyCode key)
+        {
+            keysPressed.Add(key);
+            Frame();
+        }
 
         public static void Drag(float dx)
         {
