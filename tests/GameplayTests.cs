@@ -43,15 +43,7 @@ public class GameplayTests : IDisposable
     [Fact]
     public void ObjectiveTypesOutThenOkStartsTheClockUntilTimeOutAndReplay()
     {
-        PlayerPrefs.SetInt("MissionMode_1", 1);
-        Click("Play");
-        Click("NightMissions");
-        Click("Level1");
-        Click("PlayLevel");
-        Click("Continue");
-        Until(() => Shown("Continue"));
-        Click("Continue");
-        Until(() => Scene == "GamePlay");
+        Mission(1, 1, false);
         Engine.Wait(1);
         Assert.StartsWith("Night 1: g", Text("Objective"));
         Assert.False(Shown("OK"));

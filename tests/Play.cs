@@ -36,8 +36,8 @@ static class Play
     public static T Get<T>(string name) where T : Component { return Engine.Find(name).GetComponent<T>(); }
 
     /// <summary>Plays from the menu into a mission, with saved progress up to that level, and
-    /// starts its clock (the showroom has none).</summary>
-    public static void Mission(int mode, int level)
+    /// unless told not to starts its clock once the objective is typed (the showroom has none).</summary>
+    public static void Mission(int mode, int level, bool startClock = true)
     {
         PlayerPrefs.SetInt("MissionMode_" + mode, level);
         Click("Play");
@@ -49,7 +49,7 @@ static class Play
         Click("Continue");
         Until(() => Scene != "MainMenu");
         Engine.Frame();
-        if (mode == 1 || level > 1)
+        if (startClock && (mode == 1 || level > 1))
         {
             Until(() => Shown("OK"));
             Click("OK");

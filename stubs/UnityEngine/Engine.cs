@@ -238,7 +238,7 @@ namespace UnityEngine
         static void SendAll(string message)
         {
             foreach (Behaviour b in behaviours.ToArray())
-                if (b.live && b.started && Method(b.GetType(), message) != null) Send(b, message);
+                if (b.live && b.started) Send(b, message);
         }
 
         static void Report(Exception e, string where)
