@@ -143,7 +143,7 @@ public class BuildingLevelHandler : MonoBehaviour
 
 
 			//finsh level
-			if (Constants.currentLevel == 1)
+			if (Constants.SelectedLevel == 1)
 			{
 				Invoke("LevelComplete", 2);
 			}

@@ -242,6 +242,9 @@ public class GameplayTests : IDisposable
     public void ShowroomBrowsesWithWrapAndBuysToCompleteTheLevel()
     {
         PlayerPrefs.SetInt("Cash", 100);
+        PlayerPrefs.SetInt(Constants.levelPref, 2);
+        Relaunch();
+        Assert.Equal("LVL 2", Text("PlayerLevel"));
         Mission(2, 1);
         Assert.True(Shown("ShowroomObjective") && !Shown("GameCanvas"));
         Until(() => Shown("ShowroomUI"), 4);
