@@ -88,8 +88,22 @@ public class VehicleSelection : MonoBehaviour
         // with Counter 0 throws.
         string _sku = SKU[Counter - 1];
         print(SKU[Counter - 1]);
+        if (AdsManager.Instance)
+        {
+            AdsManager.Instance.OnItemPurchased += Instance_OnItemPurchased;
+            AdsManager.Instance.PurchaseProduct(_sku);
+        }
 
         CenterLock();
+    }
+
+    private void Instance_OnItemPurchased(bool _result, string _productID)
+    {
+        if (_result && _productID == SKU[Counter - 1])
+        {
+            PlayerPrefs.SetInt("Vehicle_" + Counter, 1);
+        }
+        AdsManager.Instance.OnItemPurchased -= Instance_OnItemPurchased;
     }
 
 

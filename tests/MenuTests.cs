@@ -213,6 +213,11 @@ public class MenuTests : IDisposable
         Assert.True(Shown("VehicleLocked"));
         Click("BuyVehicle");
         Assert.False(Enabled("Continue"));
+        AdsManager.Instance.Paid = true;
+        Click("BuyVehicle");
+        AdsManager.Instance.Paid = false;
+        Assert.True(Enabled("Continue") && !Shown("VehicleLocked"));
+        Assert.Equal(1, PlayerPrefs.GetInt("Vehicle_1"));
         Click("VehicleLeft");
         Click("VehicleLeft");
         Assert.True(Shown("Vehicle3") && !Shown("Vehicle1"));

@@ -1,5 +1,5 @@
 // Stand-in for the ads, in-app billing and analytics services: a persistent component that logs
-// what it is asked. The store always answers a purchase unpaid.
+// what it is asked. The store answers a purchase unpaid unless a test's own call sets Paid.
 using System;
 using UnityEngine;
 
@@ -8,6 +8,7 @@ public class AdsManager : MonoBehaviour
     public static AdsManager Instance;
 
     public event Action<bool, string> OnItemPurchased;
+    public bool Paid;
 
     void Awake()
     {
@@ -40,7 +41,7 @@ public class AdsManager : MonoBehaviour
 
     public void PurchaseProduct(string productId)
     {
-        Log("purchase " + productId + ": not paid");
-        if (OnItemPurchased != null) OnItemPurchased(false, productId);
+        Log("purchase " + productId + (Paid ? ": paid" : ": not paid"));
+        if (OnItemPurchased != null) OnItemPurchased(Paid, productId);
     }
 }
