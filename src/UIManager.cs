@@ -253,6 +253,7 @@ public class UIManager : MonoBehaviour
         {
             soundController.ButtonSoundPlay();
         }
+        Time.timeScale = 0f;
         pause.SetActive(true);
 
         if (AdsManager.Instance)

@@ -268,17 +268,28 @@ public class GameplayTests : IDisposable
         Mission(1, 1);
         Click("Pause");
         Assert.True(Shown("PausePanel"));
+        string timer = Text("Timer");
+        Move(0, 1);
+        Vector3 player = Position("Player");
+        Engine.Wait(5);
+        Assert.Equal(timer, Text("Timer"));
+        Assert.Equal(player, Position("Player"));
         Click("Resume");
         Assert.False(Shown("PausePanel"));
+        Engine.Wait(1.5f);
+        Assert.NotEqual(timer, Text("Timer"));
+        Move(0, 0);
         Click("Pause");
         Click("Restart");
         Assert.Equal("GamePlay", Scene);
         Assert.True(Shown("ObjectivePanel") && !Shown("PausePanel"));
+        Assert.Equal(1, Time.timeScale);
         Until(() => Shown("OK"));
         Click("OK");
         Click("Pause");
         Click("Home");
         Assert.Equal("MainMenu", Scene);
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]
