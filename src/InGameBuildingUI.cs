@@ -16,7 +16,11 @@ public class InGameBuildingUI : MonoBehaviour
     {
         // Shows the price for the building at index, set before the panel is enabled.
         priceText.text = Constants.buildingPrices[index].ToString();
+        Constants.currentCash = PlayerPrefs.GetInt("Cash");
         cashText.text = Constants.currentCash.ToString();
+        buyButtton.SetActive(true);
+        priceParent.SetActive(true);
+        buildingBought.SetActive(false);
     }
 
     public void BackButton()

@@ -197,33 +197,18 @@ public class GameplayTests : IDisposable
     [Fact]
     public void OwnedBuildingOpensItsDoorAndAnUnownedOneOffersTheBuyScreen()
     {
-        Engine.Wait(1);
-        Click("ClaimDay1");
-        Click("CloseDailyBonus");
+        PlayerPrefs.SetInt("Cash", 550);
+        Constants.currentCash = 0;
         Mission(2, 2);
         Move(0, 1);
         Until(() => Shown("BuyBuilding"));
-        Move(1, 0);
-        Engine.Wait(1.2f);
-        Assert.False(Shown("BuyBuilding"));
-        Until(() => Shown("BuyBuilding"));
-        Move(0, 0);
-        Click("BuyBuilding");
-        Assert.Equal("500", Text("BuildingPrice"));
-        Click("Buy");
-        Assert.True(Shown("LowCash"));
-        Click("LowCashOK");
-        Click("BuildingBack");
-
-        Move(-1, 0);
-        Until(() => Shown("BuyBuilding") && Position("Player").x < 3);
         Move(0, 0);
         Click("BuyBuilding");
         Assert.Equal("100", Text("BuildingPrice"));
-        Assert.Equal("100", Text("BuildingCash"));
+        Assert.Equal("550", Text("BuildingCash"));
         Click("Buy");
         Assert.True(Shown("BoughtMessage"));
-        Assert.Equal("0", Text("BuildingCash"));
+        Assert.Equal("450", Text("BuildingCash"));
         Assert.Equal("Owned..!!", Text("Billboard1"));
         Click("Continue");
         Assert.False(Shown("BuildingPanel"));
@@ -235,6 +220,20 @@ public class GameplayTests : IDisposable
         Assert.False(door.enabled);
         Move(0, 1);
         Until(() => door.enabled);
+        Assert.False(Shown("BuyBuilding"));
+
+        Move(1, 0);
+        Until(() => Shown("BuyBuilding"));
+        Move(0, 0);
+        Click("BuyBuilding");
+        Assert.Equal("500", Text("BuildingPrice"));
+        Assert.False(Shown("BoughtMessage"));
+        Click("Buy");
+        Assert.True(Shown("LowCash"));
+        Click("LowCashOK");
+        Click("BuildingBack");
+        Move(1, 0);
+        Engine.Wait(1.2f);
         Assert.False(Shown("BuyBuilding"));
     }
 
