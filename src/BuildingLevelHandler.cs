@@ -51,6 +51,7 @@ public class BuildingLevelHandler : MonoBehaviour
 		// The objective stays up for three seconds before the level UI replaces it.
 		Invoke("ActivateLevel", 3);
 		SetPrices();
+		ShowBuilding();
 	}
 	void ActivateLevel()
     {

@@ -259,6 +259,16 @@ public class GameplayTests : IDisposable
         Assert.False(Shown("Buy"));
         Until(() => Shown("LevelCompletePanel"), 3);
         Assert.False(Shown("Showroom"));
+
+        Click("Next");
+        PlayerPrefs.SetInt("Cash", 500);
+        Mission(2, 1);
+        Until(() => Shown("ShowroomUI"), 4);
+        Assert.False(Shown("Buy"));
+        Click("Right");
+        Click("Buy");
+        Assert.Equal("Owned..!!", Text("Billboard2"));
+        Until(() => Shown("LevelCompletePanel"), 3);
     }
 
     [Fact]
