@@ -89,20 +89,20 @@ public static partial class Scenes
         Btn("BuildingBack", buy, buildingUI.BackButton);
 
         // A help popup and a give-up popup whose back button ends the mission.
-        GameObject help = Obj("HelpPopUp", canvas, false);
+        GameObject help = Engine.Prefab(Obj("HelpPopUp"));
         PopUp popUp = help.AddComponent<PopUp>();
-        popUp.title_txt = Label("HelpTitle", help, "Help");
-        popUp.msg_txt = Label("HelpMessage", help, "Keep out of sight and watch the clock.");
+        popUp.title_txt = Label("HelpTitle", help);
+        popUp.msg_txt = Label("HelpMessage", help);
         popUp.btn_txt = Label("HelpButtonText", help, "Close");
         Btn("HelpClose", help, popUp.BackBtn);
-        Btn("Help", controls, () => help.SetActive(true));
-        GameObject giveUp = Obj("GiveUpPopUp", canvas, false);
+        Btn("Help", controls, () => Copy(help, canvas).GetComponent<PopUp>().InitPopUp("Help", "Keep out of sight and watch the clock.", "Close", ""));
+        GameObject giveUp = Engine.Prefab(Obj("GiveUpPopUp"));
         GenericPopUp_ generic = giveUp.AddComponent<GenericPopUp_>();
-        generic.title = Label("GiveUpTitle", giveUp, "Give up?");
-        generic.msg = Label("GiveUpMessage", giveUp, "The mission will fail.");
-        generic.btnText = Label("GiveUpButtonText", giveUp, "Back");
+        generic.title = Label("GiveUpTitle", giveUp);
+        generic.msg = Label("GiveUpMessage", giveUp);
+        generic.btnText = Label("GiveUpButtonText", giveUp);
         generic.backBtn = Btn("GiveUpBack", giveUp, generic.BackButtonCLicked).gameObject;
-        Btn("GiveUp", ui.pause, () => { ui.pause.SetActive(false); giveUp.SetActive(true); });
+        Btn("GiveUp", ui.pause, () => { ui.pause.SetActive(false); Copy(giveUp, canvas).GetComponent<GenericPopUp_>().InitPopUp("Give up?", "The mission will fail.", "Back"); });
 
         // The levels: each with the item (but the showroom) and a patrolling guard.
         GameObject start = Obj("PlayerStart");

@@ -61,6 +61,13 @@ public static partial class Scenes
         return renderer;
     }
 
+    static GameObject Copy(GameObject prefab, GameObject parent)
+    {
+        GameObject copy = UnityEngine.Object.Instantiate(prefab);
+        copy.transform.SetParent(parent.transform, false);
+        return copy;
+    }
+
     static AudioClip Clip(string name) { return new AudioClip(name); }
 
     static Material[] Materials(string name, int count)
@@ -127,13 +134,19 @@ public static partial class Scenes
         orbit.center = center.transform;
         orbit.radius = 10;
 
+        // The player level is built first, so its Start pays a level-up before the cash is shown.
         GameObject canvas = Obj("MenuCanvas");
+        GameObject main = Obj("Main", canvas);
+        GameObject xp = Obj("XP", main);
+        XPLevelHandler xpLevel = xp.AddComponent<XPLevelHandler>();
+        xpLevel.levelText = Label("PlayerLevel", xp);
+        xpLevel.xpText = Fill("XPBar", xp);
         UIController ui = canvas.AddComponent<UIController>();
+        ui.Main = main;
         ui.Screen_Title = Label("Title", canvas, "Menu");
         ui.totalCash = Label("Cash", canvas);
         ui.totalScore = Label("Score", canvas);
         ui.backbtn = Btn("Back", canvas, ui.Back, false).gameObject;
-        GameObject main = ui.Main = Obj("Main", canvas);
         ui.Mission = Obj("MissionPanel", canvas, false);
         ui.Level = Obj("LevelPanel", canvas, false);
         GameObject characters = Obj("CharacterPanel", canvas, false);
@@ -231,8 +244,8 @@ public static partial class Scenes
         Btn("CloseDailyBonus", daily, dailyUI.ClosePress);
         Obj("DailyBonusCheck", canvas).AddComponent<CheckDailyBonuns>().DailyBonus = daily;
 
-        // Free cash: a timer reward and its panels.
-        GameObject free = Obj("FreeCash", canvas, false);
+        // Free cash: a timer reward and its panels, a prefab copied on each open (it destroys itself on close).
+        GameObject free = Engine.Prefab(Obj("FreeCash"));
         FreeCashPanel freeCash = free.AddComponent<FreeCashPanel>();
         string[] panels = { "MainPanel", "TimerRewardPanel_No_Timer", "TimerRewardPanel_timer_running", "VideoCashPanel", "TapjoyPanel" };
         freeCash.Panels = panels.Select(p => new FreeCashPanel.PanelSystem { panel = Obj(p, free, false) }).ToArray();
@@ -240,14 +253,14 @@ public static partial class Scenes
         {
             string panelName = panel.panel.name;
             panel.TitleMsg = Label("FreeCashTitle", panel.panel);
-            if (panelName != "MainPanel") Btn("OK", panel.panel, () => freeCash.ClosePanel(panelName));
+            if (panelName != "MainPanel") Btn("OK", panel.panel, null).onClick.AddListener(freeCash.ClosePanel, panelName);
         }
         GameObject freeMain = freeCash.Panels[0].panel;
         freeCash.FreeCashTimeTxt = Label("FreeCashTime", freeMain);
         Btn("Collect", freeMain, freeCash.CollectTimerReward);
-        Btn("WatchVideo", freeMain, () => freeCash.OpenPanel("VideoCashPanel"));
-        Btn("Offers", freeMain, () => freeCash.OpenPanel("TapjoyPanel"));
-        Btn("CloseFreeCash", freeMain, () => freeCash.ClosePanel("MainPanel"));
+        Btn("WatchVideo", freeMain, null).onClick.AddListener(freeCash.OpenPanel, "VideoCashPanel");
+        Btn("Offers", freeMain, null).onClick.AddListener(freeCash.OpenPanel, "TapjoyPanel");
+        Btn("CloseFreeCash", freeMain, null).onClick.AddListener(freeCash.ClosePanel, "MainPanel");
 
         // Store popup (a prefab the menu instantiates) and more games.
         Store store = StoreUI("Store", null, true);
@@ -271,6 +284,9 @@ public static partial class Scenes
         vehicles.vehicle_LowerLockList = new GameObject[3];
         MeshRenderer[] stickers = new MeshRenderer[3];
         GameObject garage = Obj("Garage", shop);
+        GameObject garageCamera = Obj("GarageCamera", shop);
+        garageCamera.tag = "MainCamera";
+        garageCamera.AddComponent<Camera>();
         for (int i = 0; i < 3; i++)
         {
             vehicles.vehicleList[i] = Obj("Vehicle" + (i + 1), garage);
@@ -318,11 +334,7 @@ public static partial class Scenes
         purchase.storePop = shopStore.gameObject;
         vehicles.purchasingPopUp = popup;
 
-        // The main screen: player level, lucky-level bonus and the menu buttons.
-        GameObject xp = Obj("XP", main);
-        XPLevelHandler xpLevel = xp.AddComponent<XPLevelHandler>();
-        xpLevel.levelText = Label("PlayerLevel", xp);
-        xpLevel.xpText = Fill("XPBar", xp);
+        // The main screen: lucky-level bonus and the menu buttons.
         GameObject lucky = Obj("LuckyBonus", main);
         GameStatePanel state = lucky.AddComponent<GameStatePanel>();
         state.luckyLevels = new[] { 3, 6, 9, 12, 15 };
@@ -336,7 +348,7 @@ public static partial class Scenes
         Btn("Play", main, ui.Play_Button);
         Btn("Settings", main, () => { ui.SettingBtnClicked(); options.SetActive(true); });
         Btn("DailyBonus", main, () => { ui.DailyBonusBtnClicked(); daily.SetActive(true); });
-        Btn("FreeCashButton", main, () => free.SetActive(true));
+        Btn("FreeCashButton", main, () => Copy(free, canvas));
         Btn("Garage", main, () => { shop.SetActive(true); camera.SetActive(false); });
         Btn("Store", main, ui.StoreBtnClicked);
         ui.RemoveAds_btn = Btn("RemoveAds", main, ui.RemoveAds).gameObject;

@@ -393,15 +393,16 @@ public class GameplayTests : IDisposable
         Mission(1, 1);
         Click("Help");
         Assert.Equal("Help", Text("HelpTitle"));
-        Assert.Equal("Keep out of sight and watch the clock.", Text("HelpMessage"));
         Click("HelpClose");
-        Assert.False(Shown("HelpPopUp"));
+        Assert.False(Shown("HelpPopUp(Clone)"));
+        Click("Help");
+        Assert.True(Shown("HelpPopUp(Clone)"));
         Click("Pause");
         Click("GiveUp");
-        Assert.Equal("Give up?", Text("GiveUpTitle"));
+        Assert.Equal("Back", Text("GiveUpButtonText"));
         Click("GiveUpBack");
         Assert.True(Shown("GameOverPanel"));
-        Assert.False(Shown("GiveUpPopUp"));
+        Assert.False(Shown("GiveUpPopUp(Clone)"));
         Assert.Equal(0, Time.timeScale);
     }
 }

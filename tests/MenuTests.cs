@@ -124,10 +124,12 @@ public class MenuTests : IDisposable
     public void DailyBonusShowsOnFirstStartAndAgainAfterADay()
     {
         Assert.False(Shown("DailyBonusPanel"));
+        Click("Garage");
         Engine.Wait(1);
         Assert.True(Shown("ClaimDay1"));
         Click("ClaimDay1");
         Assert.Equal("100", Text("Cash"));
+        Assert.Contains("coins", Engine.Played);
         Assert.True(Shown("Collected"));
         Assert.False(Enabled("ClaimDay1"));
 
@@ -168,9 +170,8 @@ public class MenuTests : IDisposable
         Engine.Wait(10);
         Assert.Equal("Collect In:\n00h 29m 49s", Text("FreeCashTime"));
         Click("CloseFreeCash");
-        Assert.False(Shown("FreeCash"));
+        Assert.False(Shown("FreeCash(Clone)"));
 
-        Relaunch();
         Click("FreeCashButton");
         Engine.Wait(1);
         Assert.StartsWith("Collect In:\n00h 29m 4", Text("FreeCashTime"));
@@ -294,7 +295,7 @@ public class MenuTests : IDisposable
         PlayerPrefs.SetInt(Constants.xpPref, 348);
         Relaunch();
         Assert.Equal("LVL 3", Text("PlayerLevel"));
-        Assert.Equal(100, PlayerPrefs.GetInt(Constants.cashPref));
+        Assert.Equal("100", Text("Cash"));
     }
 
     [Fact]

@@ -397,7 +397,7 @@ namespace UnityEngine
             building = true;
             GameObject copy = CopyTree(original, null, map);
             foreach (Object o in map.Values)
-                if (o is Component c && !(c is Transform)) Remap(c, map);
+                if (o is Component c && !(c is Transform)) Remap(c, typeof(Component), map);
             building = wasBuilding;
             copy.name = original.name + "(Clone)";
             copy.transform.position = original.transform.position;
@@ -428,22 +428,29 @@ namespace UnityEngine
             return go;
         }
 
-        static void Remap(Component target, Dictionary<Object, Object> map)
+        // Fields of a copied component, and of the serializable classes it holds, point into the copy.
+        static void Remap(object target, Type top, Dictionary<Object, Object> map)
         {
-            for (Type t = target.GetType(); t != typeof(Component); t = t.BaseType)
+            for (Type t = target.GetType(); t != top; t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
-                    object value = f.GetValue(target);
-                    if (value is Object o && map.TryGetValue(o, out Object mapped)) f.SetValue(target, mapped);
-                    else if (value is Events.UnityEvent unityEvent) f.SetValue(target, Remap(unityEvent, map));
-                    else if (value is Array array)
-                    {
-                        var copy = (Array)array.Clone();
-                        for (int i = 0; i < copy.Length; i++)
-                            if (copy.GetValue(i) is Object e && map.TryGetValue(e, out Object m)) copy.SetValue(m, i);
-                        f.SetValue(target, copy);
-                    }
-                }
+                    f.SetValue(target, Remap(f.GetValue(target), map));
+        }
+
+        static object Remap(object value, Dictionary<Object, Object> map)
+        {
+            if (value is Object o) return map.TryGetValue(o, out Object mapped) ? mapped : o;
+            if (value is Events.UnityEvent unityEvent) return Remap(unityEvent, map);
+            if (value is Array array)
+            {
+                var copy = (Array)array.Clone();
+                for (int i = 0; i < copy.Length; i++) copy.SetValue(Remap(copy.GetValue(i), map), i);
+                return copy;
+            }
+            Type type = value?.GetType();
+            if (type == null || !type.IsClass || !type.IsSerializable || value is Delegate || type.Assembly == typeof(object).Assembly) return value;
+            object serialized = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(value, null);
+            Remap(serialized, typeof(object), map);
+            return serialized;
         }
 
         static Events.UnityEvent Remap(Events.UnityEvent e, Dictionary<Object, Object> map)
