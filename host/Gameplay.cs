@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using CnControls;
 using UnityEngine;
 using UnityEngine.AI;
 using UnityEngine.UI;
@@ -38,6 +39,7 @@ public static partial class Scenes
         levels.okbutton = Btn("OK", levels.ObjectivePanel, levels.Done, false).gameObject;
         GameObject controls = levels.GamePlayPanel = ui.gameplayControls = Obj("GamePlayPanel", canvas, false);
         levels.timerText = Label("Timer", controls);
+        Obj("Joystick", controls).AddComponent<SimpleJoystick>();
         Btn("Pause", controls, ui.GamePause);
         Button boost = Btn("Boost", controls, null);
         boost.onDown.AddListener(walk.PlayerSpeedButtonDown);

@@ -4,16 +4,20 @@ using System.Linq;
 using System.Text;
 using CnControls;
 using UnityEngine;
+using UnityEngine.AI;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
-// The start: registers the scenes, loads Splash, then reads one command a line until the end of input.
+// The start: loads the saved progress, registers the scenes, loads Splash, then reads one command
+// a line until the end of input, saving the progress after each (Quit > Yes ends the program at once).
 public static class Program
 {
+    const string PrefsFile = "playerprefs.txt";
     static int soundsShown;
 
     public static void Main()
     {
+        Engine.LoadPrefs(PrefsFile);
         Scenes.Register();
         Engine.LoadScene("Splash");
         Engine.Frame();
@@ -22,6 +26,7 @@ public static class Program
         {
             string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
             if (words.Length > 0) Run(words[0], words.Skip(1).ToArray());
+            Engine.SavePrefs(PrefsFile);
         }
     }
 
@@ -40,6 +45,11 @@ public static class Program
                 if (!Engine.Release(name)) Console.WriteLine("no button " + name);
                 break;
             case "move":
+                if (UnityEngine.Object.FindObjectOfType<SimpleJoystick>() == null)
+                {
+                    Console.WriteLine("no joystick on screen");
+                    break;
+                }
                 CnInputManager.SetAxis("Horizontal", Number(args[0]));
                 CnInputManager.SetAxis("Vertical", Number(args[1]));
                 break;
@@ -65,7 +75,8 @@ public static class Program
     static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
     /// <summary>The screen: the scene, each active object with a text, a button, a fill or a
-    /// material, the sounds played since the last call and, in gameplay, the player's position.</summary>
+    /// material, each with animator parameters set or moved by a NavMeshAgent or path mover, the
+    /// sounds played since the last call and, in gameplay, the player's position.</summary>
     public static string Show()
     {
         var screen = new StringBuilder("== " + SceneManager.GetActiveScene().name + " ==\n");
@@ -84,6 +95,10 @@ public static class Program
             if (line != "" && image != null && image.sprite != null) line += " (" + image.sprite.name + ")";
             if (renderer != null) line += " material " + string.Join(" ", renderer.sharedMaterials.Where(m => m != null).Select(m => m.name + (m.mainTexture != null ? "/" + m.mainTexture.name : "")));
             if (line != "") screen.Append(go.name + ":" + line + "\n");
+            Animator animator = go.GetComponent<Animator>();
+            string state = animator != null && Engine.Parameters(animator) != "" ? " animator " + Engine.Parameters(animator) : "";
+            if (go.GetComponent<NavMeshAgent>() != null || go.GetComponent<PathMover>() != null) state += " at " + go.transform.position;
+            if (state != "") screen.Append((go.transform.parent != null ? go.transform.parent.name + "/" : "") + go.name + ":" + state + "\n");
         }
         if (soundsShown > Engine.Played.Count) soundsShown = 0;
         screen.Append("sounds: " + string.Join(", ", Engine.Played.Skip(soundsShown)) + "\n");

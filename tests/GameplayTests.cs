@@ -69,7 +69,11 @@ public class GameplayTests : IDisposable
     [Fact]
     public void JoystickWalksAndBoostRunsAhead()
     {
-        Mission(1, 1);
+        Mission(1, 1, false);
+        Move(1, 0);
+        Until(() => Shown("OK"));
+        Assert.Equal(0, Position("Player").x);
+        Click("OK");
         Move(1, 0);
         Engine.Wait(2);
         Move(0, 0);

@@ -1,9 +1,12 @@
 // The engine stand-in's own class, for the host and the tests: it registers the scenes, loads
 // them, runs frames (messages, physics triggers, Invoke, coroutines, end-of-frame destroys and
-// scene loads), passes taps, keys, drags and joystick input on, and resets between tests.
+// scene loads), passes taps, keys, drags and joystick input on, keeps PlayerPrefs in a file for
+// the host, and resets between tests.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine.UI;
@@ -152,6 +155,28 @@ namespace UnityEngine
                 yield return t.gameObject;
                 for (int i = t.children.Count - 1; i >= 0; i--) stack.Push(t.children[i]);
             }
+        }
+
+        /// <summary>The parameters set on an animator, as "Door=3 CanWalk=True".</summary>
+        public static string Parameters(Animator animator)
+        {
+            return string.Join(" ", animator.parameters.Select(p => p.Key + "=" + Convert.ToString(p.Value, CultureInfo.InvariantCulture)));
+        }
+
+        /// <summary>Reads the saved PlayerPrefs, one "type, key, value" line each, tab-separated, as the
+        /// engine reads them from disk when the game starts; nothing is read when there is no file.</summary>
+        public static void LoadPrefs(string path)
+        {
+            if (!File.Exists(path)) return;
+            foreach (string[] f in File.ReadAllLines(path).Select(line => line.Split('\t', 3)))
+                PlayerPrefs.values[f[1]] = f[0] == "int" ? int.Parse(f[2], CultureInfo.InvariantCulture)
+                    : f[0] == "float" ? float.Parse(f[2], CultureInfo.InvariantCulture) : (object)f[2];
+        }
+
+        public static void SavePrefs(string path)
+        {
+            File.WriteAllLines(path, PlayerPrefs.values.Select(p => (p.Value is int ? "int" : p.Value is float ? "float" : "string")
+                + "\t" + p.Key + "\t" + Convert.ToString(p.Value, CultureInfo.InvariantCulture)));
         }
 
         /// <summary>Clears the scene and the engine's state; objects kept by DontDestroyOnLoad stay.</summary>

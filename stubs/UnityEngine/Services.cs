@@ -1,5 +1,5 @@
-// Stand-in for the engine's static services: Time, PlayerPrefs (kept in memory), Application,
-// SceneManager, Input, Debug and Resources.
+// Stand-in for the engine's static services: Time, PlayerPrefs (kept in memory; the host keeps
+// them in a file through Engine), Application, SceneManager, Input, Debug and Resources.
 using System;
 using System.Collections.Generic;
 
@@ -13,7 +13,7 @@ namespace UnityEngine
 
     public static class PlayerPrefs
     {
-        static readonly Dictionary<string, object> values = new Dictionary<string, object>();
+        internal static readonly Dictionary<string, object> values = new Dictionary<string, object>();
 
         public static int GetInt(string key, int defaultValue = 0) { return values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
         public static float GetFloat(string key, float defaultValue = 0) { return values.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
