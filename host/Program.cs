@@ -77,7 +77,7 @@ public static class Program
     /// <summary>The screen: the scene, each active object with a text, a button, a fill or a
     /// material, each with animator parameters set or moved by a NavMeshAgent or path mover, the
     /// sounds played since the last call and, in gameplay, the player's position.</summary>
-    public static string Show()
+    static string Show()
     {
         var screen = new StringBuilder("== " + SceneManager.GetActiveScene().name + " ==\n");
         foreach (GameObject go in Engine.Hierarchy().Where(o => o.activeInHierarchy))
@@ -100,7 +100,6 @@ public static class Program
             if (go.GetComponent<NavMeshAgent>() != null || go.GetComponent<PathMover>() != null) state += " at " + go.transform.position;
             if (state != "") screen.Append((go.transform.parent != null ? go.transform.parent.name + "/" : "") + go.name + ":" + state + "\n");
         }
-        if (soundsShown > Engine.Played.Count) soundsShown = 0;
         screen.Append("sounds: " + string.Join(", ", Engine.Played.Skip(soundsShown)) + "\n");
         soundsShown = Engine.Played.Count;
         GameObject player = Engine.Hierarchy().FirstOrDefault(o => o.tag == "Player" && o.activeInHierarchy);

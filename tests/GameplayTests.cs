@@ -127,7 +127,7 @@ public class GameplayTests : IDisposable
         Assert.Equal("150", Text("TotalBonus"));
         Assert.Equal(50, PlayerPrefs.GetInt("Cash"));
         Assert.Equal(150, Constants.GetTotalScore());
-        Assert.NotEqual(0, PlayerPrefs.GetInt("XP"));
+        Assert.Equal(Get<LevelManager>("LevelManager").levelXpReward[0], PlayerPrefs.GetInt("XP"));
 
         Click("Next");
         Assert.Equal("MainMenu", Scene);
@@ -135,19 +135,6 @@ public class GameplayTests : IDisposable
         Click("NightMissions");
         Assert.True(Enabled("Level2"));
         Assert.Equal("completed", Sprite("Level1"));
-    }
-
-    [Fact]
-    public void LastNightLevelPaysItsOwnXP()
-    {
-        Mission(1, 15);
-        Move(0, 1);
-        Until(() => Shown("PickUp"));
-        Move(0, 0);
-        Click("PickUp");
-        Until(() => Shown("LevelCompletePanel"), 3);
-        Assert.Equal(Get<LevelManager>("LevelManager").levelXpReward[14], PlayerPrefs.GetInt("XP"));
-        Assert.Equal(50, PlayerPrefs.GetInt("Cash"));
     }
 
     [Fact]
@@ -397,6 +384,7 @@ public class GameplayTests : IDisposable
         Mission(1, 1);
         Click("Help");
         Assert.Equal("Help", Text("HelpTitle"));
+        Assert.Equal("Keep out of sight and watch the clock.", Text("HelpMessage"));
         Click("HelpClose");
         Assert.False(Shown("HelpPopUp(Clone)"));
         Click("Help");

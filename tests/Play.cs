@@ -14,6 +14,7 @@ static class Play
     public static void Start()
     {
         Engine.Reset();
+        if (AdsManager.Instance != null) AdsManager.Instance.Paid = false;
         CnInputManager.SetAxis("Horizontal", 0);
         CnInputManager.SetAxis("Vertical", 0);
         Relaunch();

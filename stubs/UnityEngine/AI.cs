@@ -11,11 +11,10 @@ namespace UnityEngine.AI
 
         public float remainingDistance { get { return hasDestination ? Vector3.Distance(transform.position, destination) : 0; } }
 
-        public bool SetDestination(Vector3 target)
+        public void SetDestination(Vector3 target)
         {
             destination = target;
             hasDestination = true;
-            return true;
         }
 
         public void Stop() { isStopped = true; }

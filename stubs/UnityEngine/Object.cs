@@ -65,7 +65,7 @@ namespace UnityEngine
         internal bool kept;     // DontDestroyOnLoad
         internal bool isPrefab; // an asset: never in play, its clones are
 
-        public GameObject(string name = "New Game Object")
+        public GameObject(string name)
         {
             this.name = name;
             transform = new Transform();
@@ -158,7 +158,6 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time) { Engine.Schedule(this, methodName, time, -1); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.Schedule(this, methodName, time, repeatRate); }
-        public void CancelInvoke() { Engine.calls.RemoveAll(c => c.target == this); }
         public void CancelInvoke(string methodName) { Engine.calls.RemoveAll(c => c.target == this && c.method == methodName); }
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }

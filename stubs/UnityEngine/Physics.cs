@@ -68,12 +68,11 @@ namespace UnityEngine
 
     public class CharacterController : Collider
     {
-        public float radius = 0.5f;
-        public float height = 2;
         public Vector3 center;
         public bool isGrounded;
 
-        public override Bounds bounds { get { return new Bounds(transform.position + center, new Vector3(radius, height / 2, radius)); } }
+        // A character-sized box: one unit across, two high.
+        public override Bounds bounds { get { return new Bounds(transform.position + center, new Vector3(0.5f, 1, 0.5f)); } }
 
         public void Move(Vector3 motion)
         {

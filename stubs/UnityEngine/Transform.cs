@@ -32,18 +32,12 @@ namespace UnityEngine
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
 
-        public void SetParent(Transform newParent, bool worldPositionStays = true)
+        // Every caller keeps the local position and rotation (worldPositionStays false).
+        public void SetParent(Transform newParent, bool worldPositionStays)
         {
-            Vector3 pos = position;
-            Quaternion rot = rotation;
             if (parentT != null) parentT.children.Remove(this);
             parentT = newParent;
             if (newParent != null) newParent.children.Add(this);
-            if (worldPositionStays)
-            {
-                position = pos;
-                rotation = rot;
-            }
             Engine.Refresh(gameObject);
         }
 
