@@ -96,7 +96,8 @@ public static class Program
             if (renderer != null) line += " material " + string.Join(" ", renderer.sharedMaterials.Where(m => m != null).Select(m => m.name + (m.mainTexture != null ? "/" + m.mainTexture.name : "")));
             if (line != "") screen.Append(go.name + ":" + line + "\n");
             Animator animator = go.GetComponent<Animator>();
-            string state = animator != null && Engine.Parameters(animator) != "" ? " animator " + Engine.Parameters(animator) : "";
+            string parameters = animator != null ? Engine.Parameters(animator) : "";
+            string state = parameters != "" ? " animator " + parameters : "";
             if (go.GetComponent<NavMeshAgent>() != null || go.GetComponent<PathMover>() != null) state += " at " + go.transform.position;
             if (state != "") screen.Append((go.transform.parent != null ? go.transform.parent.name + "/" : "") + go.name + ":" + state + "\n");
         }
