@@ -181,7 +181,6 @@ public static partial class Scenes
         CharacterBehaviour behaviour = civilian.AddComponent<CharacterBehaviour>();
         behaviour.Initial_Activity = CharacterBehaviour.InitialActivity.Walking;
         behaviour.OnAlert_Activity = CharacterBehaviour.OnAlertActivity.Alert_Run_Away;
-        behaviour.Run = CharacterBehaviour.running.RunCarryBox;
         behaviour.OA_standDelay = 1;
         Obj("Effect").AddComponent<DeactivateObject>();
         GameObject route = Obj("Route");

@@ -135,6 +135,7 @@ public class CharacterBehaviour : MonoBehaviour {
 		MovementOfCharacter.Add(Movement.RunCarryBox.ToString(), 0);
 		MovementOfCharacter.Add(Movement.RunWithGun.ToString(), 1);
 		MovementOfCharacter.Add(running.RunHandBack.ToString(), 2);
+		MovementOfCharacter.Add(running.RunNormal.ToString(), 3);
 		MovementOfCharacter.Add(Movement.Talking_1.ToString(), 8);
 		MovementOfCharacter.Add(Movement.Talking_2.ToString(),7);
 		MovementOfCharacter.Add(Movement.Walk.ToString(),0);

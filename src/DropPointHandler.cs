@@ -13,7 +13,7 @@ public class DropPointHandler : MonoBehaviour
             building.SetStolenThing();
             gameObject.SetActive(false);
         }
-        else if (!Constants.stolen)
+        else if (other.tag=="Player" && !Constants.stolen)
         {
             LevelManager.Instance.uiManager.ShowTaskPrompt("You Need To Pickup the item before dropping it off.");
         }

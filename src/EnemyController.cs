@@ -43,6 +43,9 @@ public class EnemyController : MonoBehaviour
 	// Update is called once per frame
 	void Update()
 	{
+		// Once caught, the guard holds its catch pose.
+		if (gameover)
+			return;
 		dist = Mathf.Sqrt((Target.position - transform.position).sqrMagnitude);
 
 		// Mode logic runs only while the agent is more than 0.5 from its destination; on arrival
@@ -135,6 +138,7 @@ public class EnemyController : MonoBehaviour
 			{
 				print("Distance less than 1");
 
+				gameover = true;
 				agent.Stop();
 				isPathComplete = false;
 				Target.GetComponentInChildren<Camera>().transform.LookAt(this.gameObject.transform);

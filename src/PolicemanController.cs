@@ -37,6 +37,9 @@ public class PolicemanController : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        // Once caught, the policeman holds the hands-up pose.
+        if (gameover)
+            return;
          // Distance to the player is needed for the catch check below.
          dist = Mathf.Sqrt((Target.position - transform.position).sqrMagnitude);
         // Close to its destination (0.5 or less), the agent stops and sets isPathComplete false,

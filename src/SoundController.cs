@@ -45,8 +45,9 @@ public class SoundController : MonoBehaviour
         }
         else
         {
-            // Later copies from scene reloads are removed, so only the first instance plays sound.
-            Destroy(this.gameObject);
+            // Later copies from scene reloads are removed at once, so only the first instance plays
+            // sound and no Start in the same frame can find a copy.
+            DestroyImmediate(this.gameObject);
         }
     }
 

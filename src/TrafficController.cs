@@ -24,11 +24,8 @@ public class TrafficController : MonoBehaviour {
         if (coll.gameObject.tag.Equals("Player") || coll.gameObject.tag.Equals("Owner"))
         {
             print(" Traffic enter Collider with  Player");
-            if (soundController != null)
-            {
-                // Cancels a pending restart so a quick re-entry keeps the vehicle stopped.
-                CancelInvoke("Delay");
-            }
+            // Cancels a pending restart so a quick re-entry keeps the vehicle stopped.
+            CancelInvoke("Delay");
             // Horn sounds every 2.5 s, starting 0.1 s after entry, until exit cancels it.
             InvokeRepeating("Horn_",0.1f,2.5f);
             ho_move.Stop();
@@ -46,7 +43,10 @@ public class TrafficController : MonoBehaviour {
     }
     void Horn_()
     {
-        soundController.HornSound();
+        if (soundController != null)
+        {
+            soundController.HornSound();
+        }
     }
     void Delay()
     {

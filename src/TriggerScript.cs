@@ -1,8 +1,9 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 
 public class TriggerScript : MonoBehaviour {
-	private hoMove tempHoMove;
+	private Queue<hoMove> tempHoMove = new Queue<hoMove>();
 
 
 	// Use this for initialization
@@ -30,8 +31,8 @@ public class TriggerScript : MonoBehaviour {
 
             Debug.Log("Owner Detected");
 
-			// Only the latest owner is stored, and each queued Resume acts on it.
-			tempHoMove = col.gameObject.GetComponent<hoMove>();
+			// Owners wait in the order they came, and each queued Resume acts on the first.
+			tempHoMove.Enqueue(col.gameObject.GetComponent<hoMove>());
 
 			Invoke ("Resume", 3.75f);
 
@@ -41,9 +42,9 @@ public class TriggerScript : MonoBehaviour {
 
 	public void Resume(){
 
-		tempHoMove.Resume ();
+		tempHoMove.Peek ().Resume ();
 
-		tempHoMove.orientToPath = true;
+		tempHoMove.Dequeue ().orientToPath = true;
 
 	}
 

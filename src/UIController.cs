@@ -170,9 +170,10 @@ public class UIController : MonoBehaviour
     #region Exit Buttons Events
     public void ExitBtnClicked()
     {
-        // soundController is used without a null check here and in the other button handlers
-        // below, so a scene without a SoundController throws on these clicks.
-        soundController.ButtonSoundPlay();
+        if (soundController != null)
+        {
+            soundController.ButtonSoundPlay();
+        }
         if (AdsManager.Instance)
         {
             AdsManager.Instance.OnExitScreen();
@@ -190,14 +191,20 @@ public class UIController : MonoBehaviour
             AdsManager.Instance.SetEvent("SettingsButton");
         }
 
-        soundController.ButtonSoundPlay();
+        if (soundController != null)
+        {
+            soundController.ButtonSoundPlay();
+        }
     }
     #endregion
 
     #region Daily Bonus Events
     public void DailyBonusBtnClicked()
     {
-        soundController.ButtonSoundPlay();
+        if (soundController != null)
+        {
+            soundController.ButtonSoundPlay();
+        }
     }
 
 
@@ -205,7 +212,10 @@ public class UIController : MonoBehaviour
     #region More Games Events
     public void MoreGameBtnClicked()
     {
-        soundController.ButtonSoundPlay();
+        if (soundController != null)
+        {
+            soundController.ButtonSoundPlay();
+        }
         moreGames.SetActive(true);
         if (AdsManager.Instance)
         {
@@ -239,7 +249,10 @@ public class UIController : MonoBehaviour
     #region In_app
     public void StoreBtnClicked()
     {
-        soundController.ButtonSoundPlay();
+        if (soundController != null)
+        {
+            soundController.ButtonSoundPlay();
+        }
         // PopUpObj is never cleared in this class, so after the first store popup is created,
         // later clicks open no new one.
         if (PopUpObj == null)

@@ -141,13 +141,10 @@ public class UIManager : MonoBehaviour
 
     public void SkipToContinueClick()
     {
-        // Needs strictly more than 10, so a balance of exactly 10 cannot skip.
-        if (istasktimerStart && Constants.GetTotalCash() > 10)
+        if (istasktimerStart && Constants.GetTotalCash() >= 10)
         {
             localtasktimer = 0f;
-            // Passes -10; whether this takes away or adds cash depends on how ConsumeTotalCash
-            // handles the sign.
-            Constants.ConsumeTotalCash(-10);
+            Constants.ConsumeTotalCash(10);
         }
         else
         {

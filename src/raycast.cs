@@ -34,7 +34,8 @@ public class raycast : MonoBehaviour {
 				Anim22.SetInteger ("Door", 2);
 
                 Debug.Log ("Door Trigger Entered");
-                // Each hit step queues another close and none are cancelled.
+                // Each hit step restarts the wait, so the gate closes 25 s after it was last faced.
+                CancelInvoke("CloseTheDoor");
                 Invoke("CloseTheDoor", 25f);
                 Debug.Log("RayCast Hit");
             }

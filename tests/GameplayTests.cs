@@ -107,7 +107,8 @@ public class GameplayTests : IDisposable
         Assert.InRange(seen, 6.5f, 7);
         Assert.Contains("alert", Engine.Played);
         Until(() => Shown("GameOverPanel"));
-        Assert.Contains("player_hit", Engine.Played);
+        Assert.Equal(1, Count("player_hit"));
+        Assert.Equal(3, guard.GetInteger("Enemy"));
 
         Click("Home");
         Assert.Equal("MainMenu", Scene);
@@ -183,6 +184,7 @@ public class GameplayTests : IDisposable
         Move(0, 0);
         Until(() => Shown("GameOverPanel"));
         Assert.Contains("hands_up", Engine.Played);
+        Assert.Equal(3, Animator("Police").GetInteger("Enemy"));
     }
 
     [Fact]
@@ -309,6 +311,9 @@ public class GameplayTests : IDisposable
             Assert.Equal(open, leaf.GetInteger("Door"));
         }
         Until(() => Animator("GateLeft").GetInteger("Door") == 2);
+        Move(0, 0);
+        Engine.Wait(26);
+        Assert.Equal(2, Animator("GateLeft").GetInteger("Door"));
         Move(1, 0);
         Engine.Wait(1);
         Move(0, 0);
@@ -346,11 +351,14 @@ public class GameplayTests : IDisposable
         hoMove owner = Get<hoMove>("Owner");
         Until(() => !owner.orientToPath);
         float pausedAt = Position("Owner").x;
+        hoMove next = UnityEngine.Object.Instantiate(owner.gameObject).GetComponent<hoMove>();
+        next.transform.position = owner.transform.position - owner.transform.TransformDirection(Vector3.forward) * 3;
         Engine.Wait(3.6f);
         Assert.Equal(pausedAt, Position("Owner").x);
         Engine.Wait(0.5f);
         Assert.True(owner.orientToPath);
         Assert.NotEqual(pausedAt, Position("Owner").x);
+        Until(() => next.orientToPath, 3);
     }
 
     [Fact]

@@ -28,6 +28,7 @@ namespace UnityEngine
         internal Object ShallowCopy() { return (Object)MemberwiseClone(); }
 
         public static void Destroy(Object obj, float t = 0) { Engine.Destroy(obj, t); }
+        public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
 
         public static void DontDestroyOnLoad(Object target)
         {
