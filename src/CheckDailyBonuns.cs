@@ -72,8 +72,7 @@ public class CheckDailyBonuns : MonoBehaviour {
 
 	public int CurrentGiftStatus ()
 	{
-		int GiftCollect = PlayerPrefs.GetInt ("CurrentGiftCollected", 0);
-		return GiftCollect;
+		return PlayerPrefs.GetInt ("CurrentGiftCollected", 0);
 	}
 
 	/// <summary>

@@ -38,12 +38,12 @@ public class Constants : MonoBehaviour
 
 	public static bool stolen = false;
 	//add cash
-	public static void AddCash(int val)
+	public static void AddCash(int amount)
 	{
 		// Reads the saved value rather than currentCash, so the stored total stays right even if
 		// the static is stale. Negative values spend cash, and nothing stops the total going below
 		// zero.
-		PlayerPrefs.SetInt(cashPref, PlayerPrefs.GetInt(cashPref) + val);
+		PlayerPrefs.SetInt(cashPref, PlayerPrefs.GetInt(cashPref) + amount);
 		currentCash = PlayerPrefs.GetInt(cashPref);
 
 		print("Cash " + currentCash);
@@ -62,11 +62,11 @@ public class Constants : MonoBehaviour
 		}
 	}
 
-	public static void AddXP(int val)
+	public static void AddXP(int amount)
 	{
 		// Adds to the in-memory currentXP, so currentXP must already have been loaded from prefs,
 		// or saved XP is overwritten.
-		PlayerPrefs.SetInt(xpPref, currentXP + val);
+		PlayerPrefs.SetInt(xpPref, currentXP + amount);
 		currentXP = PlayerPrefs.GetInt(xpPref);
 
 		print("Current xp " + currentXP);
@@ -109,15 +109,12 @@ public class Constants : MonoBehaviour
 
 	public static int GetTotalCash()
 	{
-		int a = PlayerPrefs.GetInt("TotalCash", 0);
-		return a;
+		return PlayerPrefs.GetInt("TotalCash", 0);
 	}
 
-	public static void SetTotalCash(int newVal)
+	public static void SetTotalCash(int amount)
 	{
-		int previousVal = GetTotalCash();
-		int newVal2 = previousVal + newVal;
-		PlayerPrefs.SetInt("TotalCash", newVal2);
+		PlayerPrefs.SetInt("TotalCash", GetTotalCash() + amount);
 	}
 
 	public static void ConsumeTotalCash(int consumeCash)
@@ -133,21 +130,17 @@ public class Constants : MonoBehaviour
 
 	public static int GetTotalScore()
 	{
-		int a = PlayerPrefs.GetInt("TotalScore", 0);
-		return a;
+		return PlayerPrefs.GetInt("TotalScore", 0);
 	}
 
-	public static void SetTotalScore(int newVal)
+	public static void SetTotalScore(int amount)
 	{
-		int previousVal = GetTotalScore();
-		int newVal2 = previousVal + newVal;
-		PlayerPrefs.SetInt("TotalScore", newVal2);
+		PlayerPrefs.SetInt("TotalScore", GetTotalScore() + amount);
 	}
 
 	public static string GetVehicleControl()
 	{
-		string controlString = PlayerPrefs.GetString("VehicleControl", "tilt");
-		return controlString;
+		return PlayerPrefs.GetString("VehicleControl", "tilt");
 	}
 	public static void SetVehicleControl(string newVal)
 	{

@@ -11,7 +11,7 @@ public class EnemyController : MonoBehaviour
     /// <summary>
     /// Static, so one index is shared by every guard and keeps its value across scene loads.
     /// </summary>
-    public static int petrolIndex = 0;
+    public static int patrolIndex = 0;
 	NavMeshAgent agent;
 	public Transform Target;
 	float delay = 1.8f;
@@ -176,7 +176,7 @@ public class EnemyController : MonoBehaviour
 		isPathComplete = true;
 		// Keeps the shared index inside this guard's point list when it has fewer points than
 		// another guard's.
-		petrolIndex = Mathf.Clamp(petrolIndex, 0, PetrollingPoints.Length - 1);
+		patrolIndex = Mathf.Clamp(patrolIndex, 0, PetrollingPoints.Length - 1);
 		while (isPathComplete) 
 		{
 
@@ -187,13 +187,13 @@ public class EnemyController : MonoBehaviour
 
 		yield return new WaitForSeconds(delay);
 		// The next point is set only after the wait loop ends and the delay has passed.
-		GoToDest(PetrollingPoints[petrolIndex]);
-		petrolIndex++;
+		GoToDest(PetrollingPoints[patrolIndex]);
+		patrolIndex++;
 
 		// With 3 points the visit order is 0, 1, 2, 0, ...
-		if (petrolIndex >= PetrollingPoints.Length)
+		if (patrolIndex >= PetrollingPoints.Length)
 		{
-			petrolIndex = 0;
+			patrolIndex = 0;
 
 		}
 		

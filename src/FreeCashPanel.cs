@@ -182,8 +182,7 @@ public class FreeCashPanel : MonoBehaviour {
 	
             currentDate = DateTime.Now;
             // LastGameTime holds a DateTime.ToBinary value saved as a string.
-            long temp = Convert.ToInt64(PlayerPrefs.GetString("LastGameTime"));
-			DateTime oldDate = DateTime.FromBinary (temp);
+			DateTime oldDate = DateTime.FromBinary (Convert.ToInt64(PlayerPrefs.GetString("LastGameTime")));
             Difference = currentDate.Subtract(oldDate);
 
 

@@ -124,8 +124,7 @@ public class LevelManager : MonoBehaviour {
             }
 
             // The cast truncates toward zero, so 4.7 seconds left shows as "4".
-            int tempIntTime = (int)_CurrentLevelTime;
-            timerText.text = string.Empty + tempIntTime;
+            timerText.text = string.Empty + (int)_CurrentLevelTime;
 
             // gameOver makes the game-over call and sound fire once, even though the time stays at
             // 0 on later frames.
@@ -160,9 +159,9 @@ public class LevelManager : MonoBehaviour {
         
         //Repeat for every character
         LevelObjtxt.text = string.Empty;
-        foreach (char cTmp in story.ToCharArray())
+        foreach (char c in story)
         {
-            LevelObjtxt.text += cTmp;
+            LevelObjtxt.text += c;
             sC.TypeWriterSound();
             // At 0.09 s per character, a 50-character objective takes about 4.5 s to appear.
             yield return new WaitForSeconds(0.09f);

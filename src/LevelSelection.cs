@@ -63,8 +63,7 @@ public class LevelSelection : MonoBehaviour {
     /// </summary>
     public static int GetTotalUnlockLevels()
     {
-        int val = PlayerPrefs.GetInt("MissionMode_" + Constants.SelectedMissionMode);
-        return val;
+        return PlayerPrefs.GetInt("MissionMode_" + Constants.SelectedMissionMode);
     }
 
     /// <summary>
@@ -82,16 +81,12 @@ public class LevelSelection : MonoBehaviour {
         // Example: with 3 unlocked, winning level 3 sets 4; winning level 2 changes nothing.
         if (Constants.SelectedMissionMode==1 && (Constants.SelectedLevel < 15) && Constants.SelectedLevel == GetTotalUnlockLevels())
         {            
-            int val = GetTotalUnlockLevels();
-            val++;
-            PlayerPrefs.SetInt("MissionMode_" + Constants.SelectedMissionMode , val);
+            PlayerPrefs.SetInt("MissionMode_" + Constants.SelectedMissionMode , GetTotalUnlockLevels() + 1);
         }
         else if(Constants.SelectedMissionMode == 2 && Constants.SelectedLevel < 10 && Constants.SelectedLevel == GetTotalUnlockLevels())
         {
             
-            int val = GetTotalUnlockLevels();
-            val++;
-            PlayerPrefs.SetInt("MissionMode_" + Constants.SelectedMissionMode, val);
+            PlayerPrefs.SetInt("MissionMode_" + Constants.SelectedMissionMode, GetTotalUnlockLevels() + 1);
         }
 
         if(Constants.SelectedMissionMode == 2 && Constants.SelectedLevel == 10)
@@ -132,10 +127,10 @@ public class LevelSelection : MonoBehaviour {
         }
     }
     /// <summary>
-    /// val is the 1-based level number and must not go past the level list.
+    /// level is the 1-based level number and must not go past the level list.
     /// </summary>
-    public void LevelsClick(int val) { 
-        Constants.SelectedLevel = val;
+    public void LevelsClick(int level) { 
+        Constants.SelectedLevel = level;
         // play btn
         playBtn.SetActive(true);
 
@@ -143,7 +138,7 @@ public class LevelSelection : MonoBehaviour {
         for (int i =0; i < missions[Constants.SelectedMissionMode - 1].levels.Length; i++) {
             missions[Constants.SelectedMissionMode - 1].levels[i].GetComponent<TweenPosition>().enabled = false;
         }
-        missions[Constants.SelectedMissionMode - 1].levels[val-1].GetComponent<TweenPosition>().enabled = true;
+        missions[Constants.SelectedMissionMode - 1].levels[level-1].GetComponent<TweenPosition>().enabled = true;
         if (soundController != null)
         {
             soundController.ButtonSoundPlay();

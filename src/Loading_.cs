@@ -60,7 +60,7 @@ public class Loading_ : MonoBehaviour {
         }
     }
 
-    IEnumerator WaitForDelay(int val)
+    IEnumerator WaitForDelay(int missionMode)
     {
         if (AdsManager.Instance)
         {            
@@ -70,7 +70,7 @@ public class Loading_ : MonoBehaviour {
         // A short wait lets the loading hook and the analytics event run before the scene changes.
         yield return new WaitForSeconds(0.1f);
         // Modes other than 1 and 2 load nothing and leave this screen open.
-        switch (val)
+        switch (missionMode)
         {
             case 1:
                 SceneManager.LoadScene("GamePlay");

@@ -121,8 +121,8 @@ public class OptionsUIController : MonoBehaviour
     /// <summary>
     /// Any value other than "tilt" selects "buttons".
     /// </summary>
-    public void CheckBoxClicked(string val){
-        if(val=="tilt"){
+    public void CheckBoxClicked(string control){
+        if(control=="tilt"){
             tilt_Img.sprite=checkboxOn;
             button_Img.sprite=checkboxOff;
             Constants.SetVehicleControl("tilt");

@@ -27,7 +27,7 @@ public class PolicemanController : MonoBehaviour
 		StartCoroutine(StartPatrol());
 	}
 
-    public static int petrolIndex = 0;
+    public static int patrolIndex = 0;
     public void GoToDest(Transform target)
     {
 		agent.Resume();
@@ -102,20 +102,20 @@ public class PolicemanController : MonoBehaviour
         isPathComplete = true;
         // Clamped because another officer with fewer points may have left the shared index out of
         // range.
-        petrolIndex = Mathf.Clamp(petrolIndex, 0, PetrollingPoints.Length-1);
+        patrolIndex = Mathf.Clamp(patrolIndex, 0, PetrollingPoints.Length-1);
         while (isPathComplete)
         {
             yield return new WaitForSeconds(0.1f);
         }
         yield return new WaitForSeconds(delay);
-        GoToDest(PetrollingPoints[petrolIndex]);
-        petrolIndex++;
+        GoToDest(PetrollingPoints[patrolIndex]);
+        patrolIndex++;
 
 
 
-        if (petrolIndex >= PetrollingPoints.Length)
+        if (patrolIndex >= PetrollingPoints.Length)
         {
-            petrolIndex = 0;
+            patrolIndex = 0;
         }
         // Each pass starts a new coroutine instead of looping, so one patrol chain runs per
         // policeman.

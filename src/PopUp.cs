@@ -12,8 +12,8 @@ public class PopUp : MonoBehaviour
     /// </summary>
     public void InitPopUp(string title, string msg, string btnText, string backBtnAction)
     {
-        title_txt.text = title.ToString();
-        msg_txt.text = msg.ToString();
+        title_txt.text = title;
+        msg_txt.text = msg;
     }
 
     /// <summary>

@@ -39,12 +39,12 @@ public class Store : MonoBehaviour {
     /// The handler is added for each request and removed after one callback, so one purchase result
     /// is handled per request.
     /// </summary>
-    public void CurrencyPack(string val)
+    public void CurrencyPack(string sku)
     {
         if (AdsManager.Instance)
         {
             AdsManager.Instance.OnItemPurchased += Instance_OnItemPurchased;
-            AdsManager.Instance.PurchaseProduct(val);
+            AdsManager.Instance.PurchaseProduct(sku);
         }       
     }
 

@@ -3,7 +3,7 @@ using UnityEngine;
 
 
 public class TriggerScript : MonoBehaviour {
-	private Queue<hoMove> tempHoMove = new Queue<hoMove>();
+	private Queue<hoMove> waitingOwners = new Queue<hoMove>();
 
 
 	// Use this for initialization
@@ -32,7 +32,7 @@ public class TriggerScript : MonoBehaviour {
             Debug.Log("Owner Detected");
 
 			// Owners wait in the order they came, and each queued Resume acts on the first.
-			tempHoMove.Enqueue(col.gameObject.GetComponent<hoMove>());
+			waitingOwners.Enqueue(col.gameObject.GetComponent<hoMove>());
 
 			Invoke ("Resume", 3.75f);
 
@@ -42,9 +42,9 @@ public class TriggerScript : MonoBehaviour {
 
 	public void Resume(){
 
-		tempHoMove.Peek ().Resume ();
+		waitingOwners.Peek ().Resume ();
 
-		tempHoMove.Dequeue ().orientToPath = true;
+		waitingOwners.Dequeue ().orientToPath = true;
 
 	}
 

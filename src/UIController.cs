@@ -144,9 +144,9 @@ public class UIController : MonoBehaviour
         totalScore.text = Constants.GetTotalScore().ToString();
     }
 
-    public void PressedMissionMode(int val)
+    public void PressedMissionMode(int mode)
     {
-        Constants.SelectedMissionMode = val;
+        Constants.SelectedMissionMode = mode;
         Level.SetActive(true);
         screen_name = "Levels";
         Screen_Title.text = "Level Selection";
@@ -289,9 +289,9 @@ public class UIController : MonoBehaviour
         AdsManager.Instance.OnItemPurchased -= Instance_OnItemPurchased;
     }
 
-    private void PopUpShow(GameObject freeCash)
+    private void PopUpShow(GameObject popUp)
     {
-        PopUpObj = Instantiate(freeCash);
+        PopUpObj = Instantiate(popUp);
         PopUpObj.gameObject.transform.SetParent(this.gameObject.transform, false);
     }
     #endregion

@@ -96,10 +96,10 @@ public class UIManager : MonoBehaviour
         }
     }
 
-    public void ShowTaskPrompt(string val)
+    public void ShowTaskPrompt(string message)
     {
         incompleteTaskPopup.SetActive(true);
-        incompleteTaskText.text = val;
+        incompleteTaskText.text = message;
     }
 
     public void ClosePrompt()
@@ -164,15 +164,15 @@ public class UIManager : MonoBehaviour
 
     #endregion
 
-    public void DelayPopUpShow(string val, float timeVal)
+    public void DelayPopUpShow(string methodName, float delay)
     {
-        Invoke(val, timeVal);
+        Invoke(methodName, delay);
         print("GameOver");
     }
 
-    private void InstantiatePopUp(GameObject obj)
+    private void InstantiatePopUp(GameObject popUp)
     {
-        GameObject popUpobj = Instantiate(obj) as GameObject;
+        GameObject popUpobj = Instantiate(popUp);
         popUpobj.transform.SetParent(this.gameObject.transform, false);
     }
 

@@ -18,7 +18,7 @@ public class VehicleSettings : MonoBehaviour
 
 	#region Events
 
-	public void ControlSelection(string val)
+	public void ControlSelection(string control)
 	{
 		if (soundController != null)
 		{
@@ -26,7 +26,7 @@ public class VehicleSettings : MonoBehaviour
 		}
 
 		// Any value other than "tilt" selects button controls.
-		if (val == "tilt")
+		if (control == "tilt")
 		{
 			Constants.SetVehicleControl("tilt");
 		}

@@ -19,36 +19,36 @@ public class movement : MonoBehaviour {
 		
 		// GetInt returns 0 when the key is unset, so the first character's speeds are the default.
 		// Values outside 0 to 9 keep the inspector values.
-		int tempPlayerPrefsInt = PlayerPrefs.GetInt ("selected");
+		int selectedCharacter = PlayerPrefs.GetInt ("selected");
 		
-		if (tempPlayerPrefsInt == 0) {			
+		if (selectedCharacter == 0) {			
 			speedUp = 5f;
 			speed = 2.5f;
-		} else if (tempPlayerPrefsInt == 1) {			
+		} else if (selectedCharacter == 1) {			
 			speedUp = 7f;
 			speed = 3.5f;
-		} else if (tempPlayerPrefsInt == 2) {			
+		} else if (selectedCharacter == 2) {			
 			speedUp = 10f;
 			speed = 4.5f;
-		}else if (tempPlayerPrefsInt == 3) {			
+		}else if (selectedCharacter == 3) {			
 			speedUp = 12f;
 			speed = 4.5f;
-		}else if (tempPlayerPrefsInt == 4) {			
+		}else if (selectedCharacter == 4) {			
 			speedUp = 13f;
 			speed = 4.5f;
-		}else if (tempPlayerPrefsInt == 5) {			
+		}else if (selectedCharacter == 5) {			
 			speedUp = 14f;
 			speed = 4.5f;
-		}else if (tempPlayerPrefsInt == 6) {			
+		}else if (selectedCharacter == 6) {			
 			speedUp = 15f;
 			speed = 4.5f;
-		}else if (tempPlayerPrefsInt == 7) {			
+		}else if (selectedCharacter == 7) {			
 			speedUp = 16f;
 			speed = 4.5f;
-		}else if (tempPlayerPrefsInt == 8) {			
+		}else if (selectedCharacter == 8) {			
 			speedUp = 16.5f;
 			speed = 4.5f;
-		}else if (tempPlayerPrefsInt == 9) {			
+		}else if (selectedCharacter == 9) {			
 			speedUp = 17f;
 			speed = 4.5f;
 		}
