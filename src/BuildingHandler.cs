@@ -13,7 +13,7 @@ public class BuildingHandler : MonoBehaviour
         for (int i = 0; i < stolenThings.Length; i++)
         {
 
-			if (PlayerPrefs.GetString("Building" + index + stolenThings[i].name).Equals("true"))
+			if (PlayerPrefs.GetString(Constants.buildingPref + index + stolenThings[i].name).Equals("true"))
 			{
 								stolenThings[i].SetActive(true);
 			}
@@ -25,7 +25,7 @@ public class BuildingHandler : MonoBehaviour
 
 		// The map marker shows only for owned buildings; a building counts as owned only when its
 		// pref holds exactly "true".
-		if (PlayerPrefs.GetString("Building" + index).Equals("true"))
+		if (PlayerPrefs.GetString(Constants.buildingPref + index).Equals("true"))
 		{
 			GetComponent<MapMarker>().enabled = true;
 		}
@@ -41,7 +41,7 @@ public class BuildingHandler : MonoBehaviour
 		if(other.tag=="Player")
 		{
 			//can open door
-			if(PlayerPrefs.GetString("Building" + index).Equals("true"))
+			if(PlayerPrefs.GetString(Constants.buildingPref + index).Equals("true"))
 			{
                 OpenDoor();
 			}
@@ -68,7 +68,7 @@ public class BuildingHandler : MonoBehaviour
 	public void SetStolenThing()
     {
 		stolenThings[Constants.stolenIndex].SetActive(true);
-		PlayerPrefs.SetString("Building" + index + stolenThings[Constants.stolenIndex].name, "true");
+		PlayerPrefs.SetString(Constants.buildingPref + index + stolenThings[Constants.stolenIndex].name, "true");
 		// The two-second delay lets the dropped item appear before the level-complete screen
 		// opens.
 		Invoke("LevelComplete", 2);

@@ -44,7 +44,7 @@ public class BuildingLevelHandler : MonoBehaviour
 	private void OnEnable()
 	{
 		index = 0;
-		Constants.currentCash = PlayerPrefs.GetInt("Cash");
+		Constants.currentCash = PlayerPrefs.GetInt(Constants.cashPref);
 		cashText.text = Constants.currentCash.ToString();
 		objective.SetActive(true);
 		levelUI.SetActive(false);
@@ -64,7 +64,7 @@ public class BuildingLevelHandler : MonoBehaviour
 		// Assumes billboard texts and buildingPrices have at least locks.Length entries.
 		for (int i = 0; i < locks.Length; i++)
 		{
-			if (PlayerPrefs.GetString("Building" + i).Equals("true"))
+			if (PlayerPrefs.GetString(Constants.buildingPref + i).Equals("true"))
 			{
 				LevelManager.Instance.uiManager.buildingBillboardTexts[i].text = "Owned..!!";
 			}
@@ -115,7 +115,7 @@ public class BuildingLevelHandler : MonoBehaviour
 
 	void ShowBuilding()
     {
-		if (PlayerPrefs.GetString("Building" + index).Equals("true"))
+		if (PlayerPrefs.GetString(Constants.buildingPref + index).Equals("true"))
 		{
 			buyButton.SetActive(false);
 		}
@@ -133,7 +133,7 @@ public class BuildingLevelHandler : MonoBehaviour
         {
 			FindObjectOfType<SoundController>().PickUpSound();
 			print("price " + Constants.buildingPrices[index]);
-			PlayerPrefs.SetString("Building" + index, "true");
+			PlayerPrefs.SetString(Constants.buildingPref + index, "true");
 			print("current cash " + Constants.currentCash);
 			// Cash is spent only after the building is marked owned; both writes go straight to
 			// PlayerPrefs.

@@ -16,7 +16,7 @@ public class InGameBuildingUI : MonoBehaviour
     {
         // Shows the price for the building at index, set before the panel is enabled.
         priceText.text = Constants.buildingPrices[index].ToString();
-        Constants.currentCash = PlayerPrefs.GetInt("Cash");
+        Constants.currentCash = PlayerPrefs.GetInt(Constants.cashPref);
         cashText.text = Constants.currentCash.ToString();
         buyButtton.SetActive(true);
         priceParent.SetActive(true);
@@ -40,7 +40,7 @@ public class InGameBuildingUI : MonoBehaviour
         {
             // Ownership uses the same "Building" + index key that BuildingHandler checks for
             // opening its door.
-            PlayerPrefs.SetString("Building" + index, "true");
+            PlayerPrefs.SetString(Constants.buildingPref + index, "true");
             Constants.AddCash(-Constants.buildingPrices[index]);
             cashText.text = Constants.currentCash.ToString();
             LevelManager.Instance.uiManager.ShowBuilding(index);

@@ -299,7 +299,7 @@ public class UIController : MonoBehaviour
     #region Update Cash UI
     public void UpdateTotalCashUI()
     {
-        totalCash.text = PlayerPrefs.GetInt("Cash").ToString();
+        totalCash.text = PlayerPrefs.GetInt(Constants.cashPref).ToString();
     }
     #endregion
 }

@@ -86,7 +86,7 @@ public class UIManager : MonoBehaviour
 
     public void ShowBuilding(int index)
     {
-        if (PlayerPrefs.GetString("Building" + index).Equals("true"))
+        if (PlayerPrefs.GetString(Constants.buildingPref + index).Equals("true"))
         {
             buildingBillboardTexts[index].text = "Owned..!!";
         }
@@ -224,7 +224,7 @@ public class UIManager : MonoBehaviour
         {
             soundController.LevelCompleteSound();
         }
-        Constants.AddCash(50);
+        Constants.AddCash(Constants.levelFinishedReward);
         // SelectedLevel is 1-based, so the XP reward is read at SelectedLevel - 1, like every
         // other per-level array.
         Constants.AddXP(LevelManager.Instance.levelXpReward[Constants.SelectedLevel - 1]);
