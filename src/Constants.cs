@@ -112,7 +112,7 @@ public class Constants : MonoBehaviour
 		return PlayerPrefs.GetInt("TotalCash", 0);
 	}
 
-	public static void SetTotalCash(int amount)
+	public static void AddTotalCash(int amount)
 	{
 		PlayerPrefs.SetInt("TotalCash", GetTotalCash() + amount);
 	}
@@ -133,7 +133,7 @@ public class Constants : MonoBehaviour
 		return PlayerPrefs.GetInt("TotalScore", 0);
 	}
 
-	public static void SetTotalScore(int amount)
+	public static void AddTotalScore(int amount)
 	{
 		PlayerPrefs.SetInt("TotalScore", GetTotalScore() + amount);
 	}

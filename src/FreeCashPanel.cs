@@ -121,7 +121,7 @@ public class FreeCashPanel : MonoBehaviour {
         {
             if (RewardType == rewards.Cash)
             {
-				Constants.SetTotalCash(TimerReward);
+				Constants.AddTotalCash(TimerReward);
                 if (FindObjectOfType<UIController>() != null)
                 {
 					FindObjectOfType<UIController>().UpdateTotalCashUI();
@@ -129,7 +129,7 @@ public class FreeCashPanel : MonoBehaviour {
             }
             else if (RewardType == rewards.Gold)
             {
-				Constants.SetTotalCash(TimerReward);
+				Constants.AddTotalCash(TimerReward);
 				if (FindObjectOfType<UIController>() != null)
 				{
 					FindObjectOfType<UIController>().UpdateTotalCashUI();

@@ -76,17 +76,17 @@ public class GameStatePanel : MonoBehaviour {
         if(luckyNo==1)
         {
             ref_bonusMsg.text = "You have been awarded with 100 Gold";
-            Constants.SetTotalCash(100);
+            Constants.AddTotalCash(100);
         }
         else if(luckyNo==2)
         {
             ref_bonusMsg.text = "You have been awarded with 150 Gold";
-            Constants.SetTotalCash(150);
+            Constants.AddTotalCash(150);
         }
         else if (luckyNo == 3)
         {
             ref_bonusMsg.text = "You have been awarded with 200 Gold";
-            Constants.SetTotalCash(200);
+            Constants.AddTotalCash(200);
         }
 
         ref_congratsPanel.SetActive(true);

@@ -74,9 +74,9 @@ public class LevelCompleteUI : BaseUI {
         ringBonus_lbl.text = "" + ringBonus;
         totalBonus_lbl.text = "" + totalBonus;
 
-        Constants.SetTotalScore(totalBonus);
+        Constants.AddTotalScore(totalBonus);
         // Only the star bonus goes to total cash; the whole total goes to score.
-        Constants.SetTotalCash(starBonus);
+        Constants.AddTotalCash(starBonus);
 
     }
 

@@ -99,7 +99,7 @@ public class LevelManager : MonoBehaviour {
         Player.transform.rotation = PlayerPos[selectedLevelNo - 1].transform.rotation;
 
         sC = FindObjectOfType<SoundController>();
-        sC.StopMusicCheck1();
+        sC.StopMusic();
         story = LevelObj[selectedLevelNo - 1];
        
        

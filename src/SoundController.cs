@@ -89,7 +89,7 @@ public class SoundController : MonoBehaviour
     /// <summary>
     /// Stops without checking the settings; it also cuts any one-shots playing on the same source.
     /// </summary>
-    public void StopMusicCheck1()
+    public void StopMusic()
     {     
         GetComponent<AudioSource>().Stop();        
     }

@@ -228,7 +228,7 @@ public class MenuTests : IDisposable
         Click("BuyBack");
         Assert.False(Enabled("Color2"));
 
-        Constants.SetTotalCash(1600);
+        Constants.AddTotalCash(1600);
         Click("BuyColor2");
         Assert.Equal("Confirmation", Text("PopupTitle"));
         Click("BuyYes");
