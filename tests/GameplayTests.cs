@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 using static Play;
 
-// Jobs 5 and 13-25: missions played from the splash through the menu, as a player would.
+// Missions played from the splash through the menu, as a player would.
 public class GameplayTests : IDisposable
 {
     public GameplayTests()

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-// Jobs 1-4 and 6-12, and the menu's part of 24: played from the splash through the main menu.
+// The menus, played from the splash through the main menu.
 public class MenuTests : IDisposable
 {
     public MenuTests()

@@ -3,7 +3,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// The rules the jobs rest on, through the game's own scripts.
+// The rules the game rests on, through its own scripts.
 public class RuleTests
 {
     public RuleTests() { Engine.Reset(); }
