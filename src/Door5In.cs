@@ -26,6 +26,6 @@ public class Door5In : MonoBehaviour {
     {
         anim.SetInteger("Door", 4);
 		sc.DoorCloseSound();
-		this.gameObject.GetComponent<BoxCollider>().enabled = true;;
+		this.gameObject.GetComponent<BoxCollider>().enabled = true;
 	}
 }

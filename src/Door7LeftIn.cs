@@ -27,6 +27,6 @@ public class Door7LeftIn : MonoBehaviour {
 		// The close sound plays as the Animator is told to close, before the trigger is switched
 		// back on.
 		sc.DoorCloseSound();
-		this.gameObject.GetComponent<BoxCollider>().enabled = true;;
+		this.gameObject.GetComponent<BoxCollider>().enabled = true;
 	}
 }

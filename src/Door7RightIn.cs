@@ -28,6 +28,6 @@ public class Door7RightIn : MonoBehaviour
     {
         anim.SetInteger("Door", 4);
 		sc.DoorCloseSound();
-		this.gameObject.GetComponent<BoxCollider>().enabled = true;;
+		this.gameObject.GetComponent<BoxCollider>().enabled = true;
     }
 }

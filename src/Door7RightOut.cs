@@ -28,6 +28,6 @@ public class Door7RightOut : MonoBehaviour
     {
         anim.SetInteger("Door", 2);
 		sc.DoorCloseSound();
-		this.gameObject.GetComponent<BoxCollider>().enabled = true;;
+		this.gameObject.GetComponent<BoxCollider>().enabled = true;
     }
 }
